@@ -68,5 +68,11 @@ namespace VALNEVIK.Huxley.Library.Setup
         /// </summary>
         internal const string MissingLibraryFolderSetSpecificationError
             = "Library Structure Definition File '{0}' not found";
+
+        /// <summary>
+        /// Format string; {0} takes the root folder that exists already.
+        /// </summary>
+        internal const string RootFolderExistsError
+            = "Library Root Folder '{0}' exists already; use force-root to install over it";
     }
 }

@@ -1,7 +1,7 @@
 namespace VALNEVIK.Huxley.Library.Setup
 {
     using System;
-    using System.Collections.Generic;
+    using System.Diagnostics;
     using System.Linq;
     using System.Runtime.InteropServices;
     using VALNEVIK.Huxley.VersionIndependent.Utilities.App.CommandLineApplication;
@@ -35,7 +35,13 @@ namespace VALNEVIK.Huxley.Library.Setup
                         + $"{Environment.UserName}, {RuntimeInformation.FrameworkDescription}");
                 }
 
-                return (int)Processors(parameters).Select(p => p.ExecuteCommand(parameters))
+                var processors = new (bool Given, ICommandProcessor Processor)[]
+                {
+                    (parameters.OpInstall, new LibraryCommandProcessor(LibraryCommandProcessor.Operation.Install)),
+                    (parameters.OpUninstall, new LibraryCommandProcessor(LibraryCommandProcessor.Operation.Uninstall)),
+                    (parameters.OpRepair, new LibraryCommandProcessor(LibraryCommandProcessor.Operation.Repair)),
+                };
+                return (int)processors.Where(p => p.Given).Select(p => p.Processor.ExecuteCommand(parameters))
                     .FirstOrDefault(result => result != ErrorLevel.Success);
             }
             catch (Exception e)
@@ -47,10 +53,21 @@ namespace VALNEVIK.Huxley.Library.Setup
             }
         }
 
-        /// <summary> The command processors of the operations given, in the order Parameters declares them. </summary>
-        private static IEnumerable<ICommandProcessor> Processors(Parameters parameters)
+        /// <summary> Prints the message to standard error. </summary>
+        /// <returns>The given ErrorLevel</returns>
+        internal static ErrorLevel Fail(string message, ErrorLevel errorLevel)
         {
-            yield break;
+            Console.Error.WriteLine(message);
+            return errorLevel;
+        }
+
+        /// <summary> Runs a system tool and waits for it. </summary>
+        /// <returns>Whether it exited 0</returns>
+        internal static bool RunTool(string fileName, string arguments)
+        {
+            using var process = Process.Start(fileName, arguments);
+            process.WaitForExit();
+            return process.ExitCode == 0;
         }
     }
 }

@@ -50,5 +50,26 @@ namespace VALNEVIK.Huxley.Library.Setup.Tests
             Assert.Equal(0, code);
             Assert.DoesNotContain(Environment.MachineName, output);
         }
+
+        [Fact]
+        public void InstallRepairAndUninstallTheLibrary()
+        {
+            var temp = Directory.CreateTempSubdirectory().FullName;
+            var root = Path.Combine(temp, "library");
+            var grants = Path.Combine(temp, "grants");
+            Environment.SetEnvironmentVariable("ICACLS_GRANTS", grants);
+            var install = new[] { "--install", "--root-folder", root, "--library-user", "alice" };
+            Assert.Equal(2, Run("--install", "--root-folder", root).Code);
+            Assert.Equal(0, Run(install).Code);
+            Assert.All(new[] { "bin", "data", "logs" }, folder => Assert.True(Directory.Exists(Path.Combine(root, folder))));
+            Assert.Equal($"{root} alice:(OI)(CI)F", File.ReadAllText(grants).Trim());
+            Assert.Equal(4, Run(install).Code);
+            Assert.Equal(0, Run([.. install, "--force-root"]).Code);
+            Directory.Delete(Path.Combine(root, "data"));
+            Assert.Equal(0, Run("--repair", "--root-folder", root, "--library-user", "alice").Code);
+            Assert.True(Directory.Exists(Path.Combine(root, "data")));
+            Assert.Equal(0, Run("--uninstall", "--root-folder", root).Code);
+            Assert.False(Directory.Exists(root));
+        }
     }
 }
