@@ -40,6 +40,8 @@ namespace VALNEVIK.Huxley.Library.Setup
                     (parameters.OpInstall, new LibraryCommandProcessor(LibraryCommandProcessor.Operation.Install)),
                     (parameters.OpUninstall, new LibraryCommandProcessor(LibraryCommandProcessor.Operation.Uninstall)),
                     (parameters.OpRepair, new LibraryCommandProcessor(LibraryCommandProcessor.Operation.Repair)),
+                    (parameters.OpOpenFirewall, new FirewallCommandProcessor(true)),
+                    (parameters.OpCloseFirewall, new FirewallCommandProcessor(false)),
                 };
                 return (int)processors.Where(p => p.Given).Select(p => p.Processor.ExecuteCommand(parameters))
                     .FirstOrDefault(result => result != ErrorLevel.Success);
@@ -53,16 +55,14 @@ namespace VALNEVIK.Huxley.Library.Setup
             }
         }
 
-        /// <summary> Prints the message to standard error. </summary>
-        /// <returns>The given ErrorLevel</returns>
+        /// <summary> Prints the message to standard error and returns the ErrorLevel. </summary>
         internal static ErrorLevel Fail(string message, ErrorLevel errorLevel)
         {
             Console.Error.WriteLine(message);
             return errorLevel;
         }
 
-        /// <summary> Runs a system tool and waits for it. </summary>
-        /// <returns>Whether it exited 0</returns>
+        /// <summary> Runs a system tool and tells whether it exited 0. </summary>
         internal static bool RunTool(string fileName, string arguments)
         {
             using var process = Process.Start(fileName, arguments);

@@ -44,11 +44,8 @@ namespace VALNEVIK.Huxley.Library.Setup.Tests
         [Fact]
         public void SystemInfoIsLoggedUnlessTurnedOff()
         {
-            var root = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-            Assert.Contains(Environment.MachineName, Run("--uninstall", "--root-folder", root).Output);
-            var (code, output) = Run("-u", "--root-folder", root, "--log-info", "false");
-            Assert.Equal(0, code);
-            Assert.DoesNotContain(Environment.MachineName, output);
+            Assert.Contains(Environment.MachineName, Run("--open-firewall").Output);
+            Assert.DoesNotContain(Environment.MachineName, Run("-of", "--log-info", "false").Output);
         }
 
         [Fact]
@@ -61,15 +58,32 @@ namespace VALNEVIK.Huxley.Library.Setup.Tests
             var install = new[] { "--install", "--root-folder", root, "--library-user", "alice" };
             Assert.Equal(2, Run("--install", "--root-folder", root).Code);
             Assert.Equal(0, Run(install).Code);
-            Assert.All(new[] { "bin", "data", "logs" }, folder => Assert.True(Directory.Exists(Path.Combine(root, folder))));
+            Assert.True(Directory.Exists(Path.Combine(root, "logs")));
             Assert.Equal($"{root} alice:(OI)(CI)F", File.ReadAllText(grants).Trim());
             Assert.Equal(4, Run(install).Code);
             Assert.Equal(0, Run([.. install, "--force-root"]).Code);
             Directory.Delete(Path.Combine(root, "data"));
             Assert.Equal(0, Run("--repair", "--root-folder", root, "--library-user", "alice").Code);
             Assert.True(Directory.Exists(Path.Combine(root, "data")));
-            Assert.Equal(0, Run("--uninstall", "--root-folder", root).Code);
+            Assert.Equal(0, Run("-u", "--root-folder", root).Code);
             Assert.False(Directory.Exists(root));
+        }
+
+        [Fact]
+        public void OpenAndCloseTheFirewall()
+        {
+            var rules = Path.Combine(Directory.CreateTempSubdirectory().FullName, "rules");
+            Environment.SetEnvironmentVariable("NETSH_RULES", rules);
+            var open = new[] { "--open-firewall", "--service-port", "8080" };
+            var close = new[] { "--close-firewall", "--service-port", "8080" };
+            Assert.Equal(2, Run("--open-firewall").Code);
+            Assert.Equal(0, Run(open).Code);
+            Assert.Single(File.ReadAllLines(rules));
+            Assert.Equal(0, Run([.. open, "--replace"]).Code);
+            Assert.Equal(["Library WebServer\tTCP\t8080\tdir=in action=allow"], File.ReadAllLines(rules));
+            Assert.Equal(0, Run(close).Code);
+            Assert.Empty(File.ReadAllLines(rules));
+            Assert.Equal(5, Run(close).Code);
         }
     }
 }

@@ -5,7 +5,6 @@ namespace VALNEVIK.Huxley.VersionIndependent.Utilities.App.CommandLineApplicatio
     /// <summary>
     /// Declares the command-line switch that sets a property.
     /// </summary>
-    [AttributeUsage(AttributeTargets.Property)]
     internal class CommandLineArgumentAttribute : Attribute
     {
         public CommandLineArgumentAttribute(string name, string shortName, string description, string group)

@@ -10,8 +10,7 @@ namespace VALNEVIK.Huxley.VersionIndependent.Utilities.App.CommandLineApplicatio
     /// </summary>
     internal static class CommandLineParser
     {
-        /// <summary> Sets the defaults, then the switches given. </summary>
-        /// <returns>The groups of the switches given</returns>
+        /// <summary> Sets the defaults, then the switches given; returns the groups of those switches. </summary>
         public static ISet<string> Parse(string[] args, object options)
         {
             var switches = Switches(options.GetType());
@@ -40,13 +39,12 @@ namespace VALNEVIK.Huxley.VersionIndependent.Utilities.App.CommandLineApplicatio
                 }
 
                 var value = ++i < args.Length ? args[i] : throw new ArgumentException($"Switch '{arg}' needs a value.");
-                if (type.IsEnum)
+                if (type.IsEnum && !Enum.GetNames(type).Contains(value, StringComparer.OrdinalIgnoreCase))
                 {
-                    value = Enum.GetNames(type).FirstOrDefault(n => n.Equals(value, StringComparison.OrdinalIgnoreCase))
-                        ?? throw new ArgumentException($"'{value}' is not a valid value for '{arg}'.");
+                    throw new ArgumentException($"'{value}' is not a valid value for '{arg}'.");
                 }
 
-                property.SetValue(options, type == typeof(bool) ? bool.Parse(value) : type.IsEnum ? Enum.Parse(type, value) : value);
+                property.SetValue(options, type.IsEnum ? Enum.Parse(type, value, true) : Convert.ChangeType(value, type));
             }
 
             return groups;
