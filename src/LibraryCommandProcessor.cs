@@ -22,7 +22,6 @@ namespace VALNEVIK.Huxley.Library.Setup
         {
             var root = parameters.RootFolder;
             var user = parameters.LibraryUserName;
-            var structure = Path.Combine(AppContext.BaseDirectory, StructureFile);
             if (string.IsNullOrEmpty(root))
             {
                 return Program.Fail(ErrorConstants.MissingLibraryRootFolderArgument, ErrorLevel.InvalidArguments);
@@ -43,6 +42,7 @@ namespace VALNEVIK.Huxley.Library.Setup
                 return Program.Fail(ErrorConstants.MissingRootFolderUserSpecificationError, ErrorLevel.InvalidArguments);
             }
 
+            var structure = Path.Combine(AppContext.BaseDirectory, StructureFile);
             if (!File.Exists(structure))
             {
                 var message = string.Format(ErrorConstants.MissingLibraryFolderSetSpecificationError, StructureFile);
