@@ -22,10 +22,6 @@ namespace VALNEVIK.Huxley.Library.Setup
             OperationGroup)]
         public bool OpInstall { get; set; }
 
-        /// <summary>
-        /// The short name "u" is also given to the username switch below, so the two switches share
-        /// one short form.
-        /// </summary>
         [CommandLineArgument(
             "uninstall",
             "u",
@@ -126,7 +122,7 @@ namespace VALNEVIK.Huxley.Library.Setup
 
         [CommandLineArgument(
             "username",
-            "u",
+            "user",
             "The User Name for the Service",
             "", "")]
         public string UserName { get; set; }

@@ -2,6 +2,7 @@ namespace VALNEVIK.Huxley.Library.Setup.Tests
 {
     using System;
     using System.IO;
+    using VALNEVIK.Huxley.VersionIndependent.Utilities.App.CommandLineApplication;
     using Xunit;
 
     /// <summary>
@@ -39,6 +40,15 @@ namespace VALNEVIK.Huxley.Library.Setup.Tests
             Assert.Equal(2, Run().Code);
             Assert.Equal(2, Run("--install", "--bogus").Code);
             Assert.Equal(2, Run("--open-firewall", "--service-type", "NoSuchService").Code);
+        }
+
+        [Fact]
+        public void UsernameHasItsOwnShortSwitch()
+        {
+            var parameters = new Parameters();
+            CommandLineParser.Parse(["-user", "bob"], parameters);
+            Assert.Equal("bob", parameters.UserName);
+            Assert.False(parameters.OpUninstall);
         }
 
         [Fact]
